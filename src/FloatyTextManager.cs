@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class FloatyTextManager : MonoBehaviour 
+{
+	public GameObject FloatyTextUI;
+
+	/// <summary>
+	/// Static so MakeText needs no reference, but one manager must have woken first.
+	/// </summary>
+	static GameObject floatyText;
+	static Transform thisTransform;
+
+	void Awake()
+	{
+		floatyText = FloatyTextUI;
+		thisTransform = transform;
+	}
+
+	void Update()
+	{
+
+	}
+
+	public static void MakeText (Vector3 worldPos, string text)
+	{
+		var newParent = Instantiate<GameObject>(floatyText);
+		var parentTransform = newParent.transform;
+        
+		// Parented under the manager's canvas object; FloatyText sets the screen position itself
+		// each frame.
+		parentTransform.SetParent(thisTransform, true);
+
+		FloatyText objText = newParent.GetComponent<FloatyText>();
+		objText.Init(worldPos, text, true);
+	}
+}

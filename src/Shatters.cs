@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Shatters : MonoBehaviour 
+{
+	void Start () 
+	{
+	
+	}
+	
+	void Update () 
+	{
+	
+	}
+}

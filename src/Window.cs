@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// All behaviour comes from Breakable unchanged.
+/// </summary>
+public class Window : Breakable 
+{
+}
