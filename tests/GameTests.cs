@@ -128,7 +128,10 @@ public class GameTests
 	public void ScareClimbsOneStateAFrameOverStrictThresholdsAndFadesBack()
 	{
 		var person = PersonNamed("Person(Clone)");
-		person.Scare(2);
+		person.Scare(1);
+		Frames(1);
+		Assert.Equal(PersonState.Idle, person.State);
+		person.Scare(1);
 		Frames(2);
 		Assert.Equal(PersonState.Spooked, person.State);
 		Assert.Equal(1.5f, person.currVelocity);
