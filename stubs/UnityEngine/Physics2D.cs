@@ -47,14 +47,14 @@ namespace UnityEngine
 				for (var j = i + 1; j < colliders.Length; j++)
 				{
 					Collider2D a = colliders[i], b = colliders[j];
-					if (!Meet(a.bounds, b.bounds, 0) || ignored.Contains((a.gameObject.layer, b.gameObject.layer)) || !(Moves(a) || Moves(b)))
+					Bounds p = a.bounds, q = b.bounds;
+					if (!Meet(p, q, 0) || ignored.Contains((a.gameObject.layer, b.gameObject.layer)) || !(Moves(a) || Moves(b)))
 					{
 						continue;
 					}
 					now.Add((a, b));
 					if (!overlapping.Contains((a, b)))
 					{
-						Bounds p = a.bounds, q = b.bounds;
 						var point = new Vector2(Math.Max(p.min.x, q.min.x) + Math.Min(p.max.x, q.max.x), Math.Max(p.min.y, q.min.y) + Math.Min(p.max.y, q.max.y)) * 0.5f;
 						Hit(a, b, point);
 						Hit(b, a, point);
