@@ -43,7 +43,7 @@ public class Breakable : MonoBehaviour
 
 	public virtual void Break(Vector3 direction)
 	{
-		Collider2D[] cols = Physics2D.OverlapCircleAll(thisTransform.position, NoiseRadius);
+		Collider2D[] cols = NoiseOnBreak ? Physics2D.OverlapCircleAll(thisTransform.position, NoiseRadius) : new Collider2D[0];
 
 		foreach(Collider2D c in cols)
 		{

@@ -93,6 +93,7 @@ public class Skateboard : MonoBehaviour
 				if(breakable != null && attachedPerson != null)
 				{
 					attachedPerson.Detach(vel);
+					attachedPerson = null;
 					Attached = false;
 					StartCoroutine(FixVelocity());
 				}

@@ -222,6 +222,10 @@ public class GameTests
 		Assert.Empty(Object.FindObjectsOfType<Window>());
 		Assert.Null(neighbour.transform.parent);
 		Assert.Equal(new Vector2(push, 5), neighbour.GetComponent<Rigidbody2D>().velocity);
+		var next = Find("Person(Clone)").transform;
+		next.position = board.transform.position + new Vector3(0, 0.7f);
+		Frames(1);
+		Assert.Same(board.transform, next.parent);
 	}
 
 	[Fact]
