@@ -23,8 +23,8 @@ public static class Program
 				case "up": Hold("Vertical", 1, frames); break;
 				case "down": Hold("Vertical", -1, frames); break;
 				case "wait": Hold("Horizontal", 0, frames); break;
-				case "e": Input.buttonsUp.Add("Interact"); Application.Frame(); break;
-				case "q": Input.buttonsUp.Add("Solidify"); Application.Frame(); break;
+				case "e": Press("Interact"); break;
+				case "q": Press("Solidify"); break;
 				case "r": Input.keysUp.Add(KeyCode.R); Application.Frame(); break;
 				case "esc": Input.keysUp.Add(KeyCode.Escape); Application.Frame(); break;
 				default: Console.WriteLine("Unknown command: " + line); continue;
@@ -46,6 +46,12 @@ public static class Program
 			Input.axes[axis] = value;
 			Application.Frame();
 		}
+	}
+
+	public static void Press(string button)
+	{
+		Input.buttonsUp.Add(button);
+		Application.Frame();
 	}
 
 	public static string Status()

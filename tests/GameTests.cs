@@ -24,12 +24,6 @@ public class GameTests
 	static string Text(string name) => Find(name).GetComponent<Text>().text;
 	static void Frames(int count) => Program.Hold("Horizontal", 0, count);
 
-	static void Press(string button)
-	{
-		Input.buttonsUp.Add(button);
-		Application.Frame();
-	}
-
 	[Fact]
 	public void GhostFliesWithTheAxesAndTheCameraFollows()
 	{
@@ -47,11 +41,11 @@ public class GameTests
 		var ghost = Find("Ghost");
 		var renderer = ghost.GetComponent<SpriteRenderer>();
 		Assert.Equal(0.9f, renderer.color.a);
-		Press("Solidify");
+		Program.Press("Solidify");
 		Assert.Equal(LayerMask.NameToLayer("PlayerGhost"), ghost.layer);
 		Assert.Equal(0.4f, renderer.color.a);
 		Assert.Equal("Q - Solid", Text("Solid Text"));
-		Press("Solidify");
+		Program.Press("Solidify");
 		Assert.Equal(LayerMask.NameToLayer("PlayerSolid"), ghost.layer);
 		Assert.Equal(0.9f, renderer.color.a);
 		Assert.Equal("Q - Ghost", Text("Solid Text"));
@@ -63,7 +57,7 @@ public class GameTests
 		Assert.Equal("E - Use Light Switch", Text("Interact Text"));
 		var hydrant = Find("Fire Hydrant");
 		hydrant.transform.position = new Vector3(-1, 1);
-		Press("Interact");
+		Program.Press("Interact");
 		Assert.True(Find("Light Switch").GetComponent<LightSwitch>().On);
 		Assert.False(hydrant.GetComponent<Hydrant>().On);
 		Program.Hold("Vertical", 1, 100);
@@ -75,12 +69,12 @@ public class GameTests
 	{
 		var lamp = Find("Street Lamp").GetComponent<Animator>();
 		var person = PersonNamed("Person(Clone)");
-		Press("Interact");
+		Program.Press("Interact");
 		Assert.True(lamp.GetBool("On"));
 		Assert.Equal(2.5f, person.ScareAmount, 2);
 		Frames(2);
 		Assert.Equal(PersonState.Scared, person.State);
-		Press("Interact");
+		Program.Press("Interact");
 		Assert.False(lamp.GetBool("On"));
 		Assert.True(person.ScareAmount < 2.5f);
 	}
@@ -92,11 +86,11 @@ public class GameTests
 		var hydrant = Find("Fire Hydrant").GetComponent<Hydrant>();
 		Find("Ghost").transform.position = new Vector3(18, 1);
 		hydrant.On = true;
-		Press("Interact");
+		Program.Press("Interact");
 		Assert.False(hydrant.On);
 		Assert.Equal(PersonState.Idle, neighbour.State);
 		neighbour.transform.position = new Vector3(21, 1);
-		Press("Interact");
+		Program.Press("Interact");
 		Assert.Equal(PersonState.Dead, neighbour.State);
 		Assert.Equal(new Vector2(10, 10), neighbour.GetComponent<Rigidbody2D>().velocity);
 	}
@@ -163,7 +157,7 @@ public class GameTests
 		var neighbour = Find("Neighbour");
 		neighbour.transform.position = new Vector3(21, 1);
 		Find("Ghost").transform.position = new Vector3(18, 1);
-		Press("Interact");
+		Program.Press("Interact");
 		Frames(30);
 		Assert.Empty(Object.FindObjectsOfType<Window>());
 		Assert.Null(neighbour.GetComponent<Person>());
@@ -233,7 +227,7 @@ public class GameTests
 	{
 		var board = Find("Skateboard");
 		var body = board.GetComponent<Rigidbody2D>();
-		Press("Solidify");
+		Program.Press("Solidify");
 		Program.Hold("Horizontal", 1, 100);
 		Assert.Equal(0, body.velocity.x);
 		foreach (var (speed, layer) in new[] { (0.3f, "PersonObjects"), (0.25f, "Objects"), (0.3f, "PersonObjects"), (-3f, "Objects") })
