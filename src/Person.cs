@@ -157,7 +157,7 @@ public class Person : MonoBehaviour
 		else if(ScareAmount > ScareLimit && State == PersonState.Terrified)
 		{
 			// Passing ScareLimit only logs; the state does not change.
-			Debug.Log(("Scared to death."));
+			Debug.Log("Scared to death.");
         }
 
 		// Steps down are also one per frame; a value exactly on a threshold changes nothing
@@ -250,7 +250,7 @@ public class Person : MonoBehaviour
 		// Kinematic with collider off, so it rides the skateboard's transform; Dead stops Update
 		// and FixedUpdate from driving it.
 		body.isKinematic = true;
-		body.velocity = new Vector3(0, 0, 0);
+		body.velocity = Vector3.zero;
 		thisCollider.enabled = false;
 		
 		thisTransform.SetParent(t);
@@ -279,10 +279,10 @@ public class Person : MonoBehaviour
 		body.velocity = inheritVelocity + new Vector3(0, 5, 0);
 
 		// Stops the sprites flipping with velocity while tumbling.
-		var rorts = GetComponentsInChildren<RotateWithVelocity>();
-		foreach (var rort in rorts)
+		var rotators = GetComponentsInChildren<RotateWithVelocity>();
+		foreach (var rotator in rotators)
 		{
-			rort.enabled = false;
+			rotator.enabled = false;
 		}
 	}
 
@@ -298,10 +298,10 @@ public class Person : MonoBehaviour
 		body.angularVelocity = force.x * 3;
 		body.velocity = force;
 
-		var rorts = GetComponentsInChildren<RotateWithVelocity>();
-		foreach (var rort in rorts)
+		var rotators = GetComponentsInChildren<RotateWithVelocity>();
+		foreach (var rotator in rotators)
 		{
-			rort.enabled = false;
+			rotator.enabled = false;
 		}
 
 		if(thisAnimator != null)
