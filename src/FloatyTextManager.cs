@@ -23,14 +23,13 @@ public class FloatyTextManager : MonoBehaviour
 
 	public static void MakeText (Vector3 worldPos, string text)
 	{
-		var newParent = Instantiate<GameObject>(floatyText);
-		var parentTransform = newParent.transform;
+		var newText = Instantiate<GameObject>(floatyText);
         
 		// Parented under the manager's canvas object; FloatyText sets the screen position itself
 		// each frame.
-		parentTransform.SetParent(thisTransform, true);
+		newText.transform.SetParent(thisTransform, true);
 
-		FloatyText objText = newParent.GetComponent<FloatyText>();
+		FloatyText objText = newText.GetComponent<FloatyText>();
 		objText.Init(worldPos, text, true);
 	}
 }
