@@ -12,8 +12,8 @@ public class Hydrant : Interactable
 
 	Animator animator;
 
-	Vector2 topLeft;
-	Vector2 botRight;
+	Vector2 bottomLeft;
+	Vector2 topRight;
 
 	void Awake ()
 	{
@@ -24,8 +24,8 @@ public class Hydrant : Interactable
 		Collider2D col = GetComponent<Collider2D>();
 
 		// The spray area is captured once here and does not follow the hydrant if it moves later.
-		topLeft = col.bounds.min;
-		botRight = col.bounds.max;
+		bottomLeft = col.bounds.min;
+		topRight = col.bounds.max;
 	}
 
 	void Update ()
@@ -60,7 +60,7 @@ public class Hydrant : Interactable
 		// Only switching on knocks people over; switching off just deactivates the targets.
 		if (On)
 		{
-			Collider2D[] cols = Physics2D.OverlapAreaAll(topLeft, botRight);
+			Collider2D[] cols = Physics2D.OverlapAreaAll(bottomLeft, topRight);
 			foreach (Collider2D c in cols)
 			{
 				Person p = c.GetComponent<Person>();

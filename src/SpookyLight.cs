@@ -7,8 +7,8 @@ public class SpookyLight : SpookyObject
 
 	bool on;
 
-	Vector2 topLeft;
-	Vector2 botRight;
+	Vector2 bottomLeft;
+	Vector2 topRight;
 
 	void Awake()
 	{
@@ -16,8 +16,8 @@ public class SpookyLight : SpookyObject
 		col = GetComponent<Collider2D>();
 
 		// The scare area is fixed at Awake to the collider's bounds.
-		topLeft = col.bounds.min;
-		botRight = col.bounds.max;
+		bottomLeft = col.bounds.min;
+		topRight = col.bounds.max;
 	}
 
 	public override void Activate ()
@@ -37,7 +37,7 @@ public class SpookyLight : SpookyObject
 
 	void DoScare()
 	{
-		Collider2D[] cols = Physics2D.OverlapAreaAll(topLeft, botRight);
+		Collider2D[] cols = Physics2D.OverlapAreaAll(bottomLeft, topRight);
 
 		foreach(Collider2D c in cols)
 		{
