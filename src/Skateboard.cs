@@ -13,7 +13,7 @@ public class Skateboard : MonoBehaviour
 
 	bool Attached;
 
-	Vector3 vel;
+	Vector3 pushVelocity;
 
 	Person attachedPerson;
 
@@ -59,7 +59,7 @@ public class Skateboard : MonoBehaviour
 		if(Attached)
 		{
 			var vel = thisBody.velocity;
-			vel.x = this.vel.x;
+			vel.x = pushVelocity.x;
 			thisBody.velocity = vel;
 		}
 	}
@@ -74,7 +74,7 @@ public class Skateboard : MonoBehaviour
 			var vel = (thisBody.position - collision.contacts[0].point) * 5;
 			vel.y = thisBody.velocity.y;
 			thisBody.velocity = vel;
-			this.vel = thisBody.velocity;
+			pushVelocity = thisBody.velocity;
 		}
 		else
 		{
@@ -92,7 +92,7 @@ public class Skateboard : MonoBehaviour
 				// Hitting a breakable drops the rider with the stored push velocity.
 				if(breakable != null && attachedPerson != null)
 				{
-					attachedPerson.Detach(vel);
+					attachedPerson.Detach(pushVelocity);
 					attachedPerson = null;
 					Attached = false;
 					StartCoroutine(FixVelocity());
@@ -106,7 +106,7 @@ public class Skateboard : MonoBehaviour
 		// Waits until the end of the frame, then restores the x speed the collision took away.
 		yield return new WaitForEndOfFrame();
 		var v = thisBody.velocity;
-		v.x = vel.x;
+		v.x = pushVelocity.x;
 		thisBody.velocity = v;
 	}
 }
