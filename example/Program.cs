@@ -25,8 +25,8 @@ public static class Program
 				case "wait": Hold("Horizontal", 0, frames); break;
 				case "e": Press("Interact"); break;
 				case "q": Press("Solidify"); break;
-				case "r": Input.keysUp.Add(KeyCode.R); Application.Frame(); break;
-				case "esc": Input.keysUp.Add(KeyCode.Escape); Application.Frame(); break;
+				case "r": Press(KeyCode.R); break;
+				case "esc": Press(KeyCode.Escape); break;
 				default: Console.WriteLine("Unknown command: " + line); continue;
 			}
 			Console.WriteLine(Status());
@@ -51,6 +51,12 @@ public static class Program
 	public static void Press(string button)
 	{
 		Input.buttonsUp.Add(button);
+		Application.Frame();
+	}
+
+	public static void Press(KeyCode key)
+	{
+		Input.keysUp.Add(key);
 		Application.Frame();
 	}
 

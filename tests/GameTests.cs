@@ -280,14 +280,12 @@ public class GameTests
 	{
 		Program.Hold("Horizontal", 1, 10);
 		var ghost = Find("Ghost");
-		Input.keysUp.Add(KeyCode.R);
-		Application.Frame();
+		Program.Press(KeyCode.R);
 		Application.Frame();
 		Assert.DoesNotContain(ghost, Object.FindObjectsOfType<Transform>().Select(t => t.gameObject));
 		Assert.Equal(0, Find("Ghost").transform.position.x);
 		Assert.Single(Object.FindObjectsOfType<Person>(), p => p.gameObject.name == "Person(Clone)");
-		Input.keysUp.Add(KeyCode.Escape);
-		Application.Frame();
+		Program.Press(KeyCode.Escape);
 		Assert.False(Application.isPlaying);
 	}
 
