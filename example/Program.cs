@@ -73,8 +73,9 @@ public static class Program
 		var groundLayer = LayerMask.NameToLayer("Ground");
 		var objectsLayer = LayerMask.NameToLayer("Objects");
 		var personObjectsLayer = LayerMask.NameToLayer("PersonObjects");
-		Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("PlayerGhost"), objectsLayer);
-		Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("PlayerGhost"), personObjectsLayer);
+		var ghostLayer = LayerMask.NameToLayer("PlayerGhost");
+		Physics2D.IgnoreLayerCollision(ghostLayer, objectsLayer);
+		Physics2D.IgnoreLayerCollision(ghostLayer, personObjectsLayer);
 
 		var camera = Make("Main Camera", new Vector3(0, 1, -10));
 		camera.tag = "MainCamera";
